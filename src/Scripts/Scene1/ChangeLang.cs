@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ChangeLang
+{
+    public string name;
+    public GameObject obj;
+}
