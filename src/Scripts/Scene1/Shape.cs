@@ -19,7 +19,7 @@ public class Shape
 
     public void setData(Shape o)
     {
-        foreach (var f in typeof(Shape).GetFields())
+        foreach (System.Reflection.FieldInfo f in typeof(Shape).GetFields())
         {
             f.SetValue(this, f.GetValue(o));
         }
