@@ -47,7 +47,7 @@ public class SceneTests : System.IDisposable
 
         scene.language.changeLanguage(1);
         Assert.Equal(("Language", "Exercises"), (Scene1.Text(scene.languageLabel), Scene1.Text(scene.exercisesLabel)));
-        Assert.Equal("gb", Save.save.loadPlayerPrefabsString("language"));
+        Assert.Equal("gb", Save.save.loadPlayerPrefsString("language"));
 
         scene.Unload();
         scene = new Scene1();
@@ -130,10 +130,10 @@ public class SceneTests : System.IDisposable
     [Fact]
     public void SettingsKeepAStringAnIntAndAFloat()
     {
-        Save.save.savePlayerPrefabsString("name", "a");
-        Save.save.savePlayerPrefabsInt("count", 3);
-        Save.save.savePlayerPrefabsFloat("scale", 1.5f);
+        Save.save.savePlayerPrefsString("name", "a");
+        Save.save.savePlayerPrefsInt("count", 3);
+        Save.save.savePlayerPrefsFloat("scale", 1.5f);
 
-        Assert.Equal(("a", 3, 1.5f), (Save.save.loadPlayerPrefabsString("name"), Save.save.loadPlayerPrefabsInt("count"), Save.save.loadPlayerPrefabsFloat("scale")));
+        Assert.Equal(("a", 3, 1.5f), (Save.save.loadPlayerPrefsString("name"), Save.save.loadPlayerPrefsInt("count"), Save.save.loadPlayerPrefsFloat("scale")));
     }
 }

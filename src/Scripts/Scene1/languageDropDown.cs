@@ -51,7 +51,7 @@ public class languageDropDown : MonoBehaviour
             json = FindObjectOfType<readJson>();
         }
         json.changeLanguage(iso3166[i]);
-        Save.save.savePlayerPrefabsString("language", iso3166[i]);
+        Save.save.savePlayerPrefsString("language", iso3166[i]);
         changeLang();
     }
 

@@ -4,29 +4,29 @@ namespace Save
 {
     public class save : MonoBehaviour
     {
-        public static void savePlayerPrefabsString(string what, string value)
+        public static void savePlayerPrefsString(string what, string value)
         {
             PlayerPrefs.SetString(what, value);
         }
-        public static string loadPlayerPrefabsString(string what)
+        public static string loadPlayerPrefsString(string what)
         {
             return PlayerPrefs.GetString(what);
         }
 
-        public static void savePlayerPrefabsInt(string what, int value)
+        public static void savePlayerPrefsInt(string what, int value)
         {
             PlayerPrefs.SetInt(what, value);
         }
-        public static int loadPlayerPrefabsInt(string what)
+        public static int loadPlayerPrefsInt(string what)
         {
             return PlayerPrefs.GetInt(what);
         }
 
-        public static void savePlayerPrefabsFloat(string what, float value)
+        public static void savePlayerPrefsFloat(string what, float value)
         {
             PlayerPrefs.SetFloat(what, value);
         }
-        public static float loadPlayerPrefabsFloat(string what)
+        public static float loadPlayerPrefsFloat(string what)
         {
             return PlayerPrefs.GetFloat(what);
         }
