@@ -12,10 +12,10 @@ public class openExeercises : MonoBehaviour
 
     void Awake()
     {
-        gameObject.GetComponent<Button>().onClick.AddListener(openSettings);
+        gameObject.GetComponent<Button>().onClick.AddListener(openExerciseWindow);
     }
 
-    private void openSettings()
+    private void openExerciseWindow()
     {
         if (exerciseWindow == null)
         {
