@@ -34,8 +34,8 @@ public class languageDropDown : MonoBehaviour
             for(int i = 0; i < data.Count; i++)
             {
                 SimpleJSON.JSONNode c = data[i];
-                names.Add((string)c["name"]);
-                iso3166.Add((string)c["iso3166"]);
+                names.Add(c["name"]);
+                iso3166.Add(c["iso3166"]);
                 
             }
         }
@@ -76,7 +76,7 @@ public class languageDropDown : MonoBehaviour
 
             Debug.Log(change.obj.transform.parent.gameObject.name);
 
-            change.obj.GetComponent<TMP_Text>().text = (string)data[change.name];
+            change.obj.GetComponent<TMP_Text>().text = data[change.name];
             change.obj.SetActive(false);
             change.obj.SetActive(active);
 

@@ -58,7 +58,7 @@ public class makeExerciseOption : MonoBehaviour
         for (int i = 0; i < _data.Count; i++)
         {
             Shape shape = new Shape();
-            string id = (string)_data[i];
+            string id = _data[i];
             
             string[] s = id.Split(':');
             if (s.Length > 1)
